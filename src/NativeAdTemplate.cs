@@ -1,0 +1,5 @@
+public enum NativeAdTemplate
+{
+    Yellow,
+    Blue
+}

@@ -1,0 +1,6 @@
+public enum Player
+{
+    left,
+    right,
+    Null
+}
