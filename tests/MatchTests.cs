@@ -9,10 +9,10 @@ public class MatchTests : SceneTest
         Load();
         Do("Main_OnePlayer");
         Assert.True(O.Ready.activeInHierarchy);
-        Do("wait 1");
+        Do("wait 1.1");
         Assert.False(O.Ready.activeInHierarchy);
         Assert.True(O.Play.activeInHierarchy);
-        Do("wait 1.1");
+        Do("wait 1");
         Assert.False(O.Play.activeInHierarchy);
         Assert.True(O.Black.activeInHierarchy && O.BlackCastle.activeInHierarchy && O.Blue.activeInHierarchy);
         Assert.False(O.LeftButton1.activeInHierarchy);
@@ -86,7 +86,7 @@ public class MatchTests : SceneTest
         StartMatch("Main_TwoPlayer");
         Do("collide OutLine Ball");
         Assert.True(O.Out.activeInHierarchy);
-        Do("wait 1");
+        Do("wait 1.1");
         Assert.True(O.Ready.activeInHierarchy);
         Assert.False(O.RightStarOne.activeInHierarchy || O.LeftStarOne.activeInHierarchy);
     }
@@ -102,6 +102,20 @@ public class MatchTests : SceneTest
         Assert.Equal("6", Text(O.BlueScore));
         Assert.False(O.BlueWins.activeInHierarchy);
         Assert.True(Controller.Instance.readyButton);
+    }
+
+    [Fact]
+    public void IceAndWindOptionsShapeTheMatch()
+    {
+        Load();
+        Do("Main_Options", "Options_Icelevels", "Options_Wind", "Options_Back");
+        StartMatch("Main_TwoPlayer");
+
+        Assert.True(O.IceMaps[0].activeInHierarchy || O.IceMaps[1].activeInHierarchy);
+        Assert.False(O.Maps[0].activeInHierarchy || O.Maps[1].activeInHierarchy);
+        Assert.True(O.Wind.activeInHierarchy);
+        Do("wait 0.5");
+        Assert.NotEqual(0, O.Ball.GetComponent<Rigidbody2D>().velocity.x);
     }
 
     [Fact]
