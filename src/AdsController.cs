@@ -57,6 +57,7 @@ public class AdsController : MonoBehaviour
 		SingletonComponent<ApiCall>.Instance.GetAdApi();
 		ShowNativeAd = false;
 		InterstitialReklamAl();
+		StartCoroutine(AdmobReklamAl());
 		// AppLovin delivers its events by message to the object with this name, which reaches
 		// onAppLovinEventReceived.
 		AppLovin.SetUnityAdListener("Controllers");
