@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Xunit;
 
 public class AdsTests : SceneTest
@@ -26,7 +28,7 @@ public class AdsTests : SceneTest
         Controller.Instance.ADS = ads;
         Do("Main_OnePlayer", "Game_BackButton");
 
-        string ad = System.Array.Find(output.ToString().Split('\n'), l => l.Contains("] interstitial") || l.Contains("] video"));
+        string ad = Array.Find(output.ToString().Split('\n'), l => l.Contains("] interstitial") || l.Contains("] video"));
         Assert.Equal(shown, ad == null ? null : ad.Substring(0, ad.IndexOf(']') + 1));
     }
 
@@ -38,5 +40,16 @@ public class AdsTests : SceneTest
         Do("Main_OnePlayer", "Game_BackButton", "Main_OnePlayer", "Game_BackButton");
 
         Assert.Equal(2, output.ToString().Split("[AppLovin] interstitial shown").Length - 1);
+    }
+
+    [Fact]
+    public void TheAdMobIdOfTheAdSettingsIsLoadedOnceTheyAreRead()
+    {
+        string settings = Path.Combine(Path.GetTempPath(), "adapi-" + Environment.ProcessId + ".json");
+        File.WriteAllText(settings, "{ \"US\": true, \"Type\": 6, \"DifferentAdmobId\": true, \"ApiAdmobId\": \"api-admob-id\" }");
+        Load(new Uri(settings).AbsoluteUri);
+        Do("Main_OnePlayer", "Game_BackButton");
+
+        Assert.Contains("[AdMob] interstitial api-admob-id shown", output.ToString());
     }
 }
