@@ -93,9 +93,12 @@ public class GPGSController : SingletonComponent<GPGSController>
                 LeaderboardTimeSpan.AllTime,
                 (data) =>
                 {
-                    // Convert.ToInt32 throws if the formatted value holds separators or other
-                    // non-digits.
-                    Controller.Instance.BestScore = System.Convert.ToInt32(data.PlayerScore.formattedValue);
+                    // A player with no leaderboard entry has no PlayerScore; the local best stays.
+                    if (data.PlayerScore == null)
+                    {
+                        return;
+                    }
+                    Controller.Instance.BestScore = (int)data.PlayerScore.value;
                     Objects.Instance.Main_Score.GetComponent<TextMeshProUGUI>().text = "Best Score: " + data.PlayerScore.formattedValue;
                 });
         }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,20 @@ public class MenuTests : SceneTest
         Assert.True(O.Main.activeInHierarchy);
         Assert.Equal("Best Score: 0", Text(O.Main_Score));
         Assert.True(O.Main_ChallengeButton.activeInHierarchy);
+    }
+
+    [Fact]
+    public void SignInOnAKnownDeviceReadsTheLeaderboardsBest()
+    {
+        PlayerPrefs.SetString("table", "true");
+        Load();
+        Assert.True(O.Main.activeInHierarchy);
+
+        EngineLoop.DropScene();
+        File.WriteAllText(Environment.GetEnvironmentVariable("PLAYGAMES_SCORES"), "{\"YOUR_LEADERBOARD_ID\":1234}");
+        Load();
+        Assert.Equal("Best Score: 1,234", Text(O.Main_Score));
+        Assert.Equal(1234, Controller.Instance.BestScore);
     }
 
     [Fact]

@@ -1,8 +1,10 @@
 // Stand-in for the Google Play Games plugin: not the sign-in service. Sign-in succeeds unless the
 // environment variable PLAYGAMES_SIGNIN is "fail"; the best score of each leaderboard is kept in a
-// small file (PLAYGAMES_SCORES names another one), and the leaderboard UI is printed.
+// small file (PLAYGAMES_SCORES names another one), formatted with thousands separators as the service
+// shows it, and the leaderboard UI is printed. A player with no score has no PlayerScore.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text.Json;
 using GooglePlayGames.BasicApi;
@@ -50,7 +52,11 @@ namespace GooglePlayGames
         public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection,
             LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
         {
-            callback(new LeaderboardScoreData { PlayerScore = new PlayGamesScore { formattedValue = Best(leaderboardId).ToString() } });
+            long score;
+            PlayGamesScore player = Scores().TryGetValue(leaderboardId, out score)
+                ? new PlayGamesScore { value = score, formattedValue = score.ToString("N0", CultureInfo.InvariantCulture) }
+                : null;
+            callback(new LeaderboardScoreData { PlayerScore = player });
         }
 
         public void ShowLeaderboardUI(string leaderboardId)
@@ -79,6 +85,7 @@ namespace GooglePlayGames
 
     public class PlayGamesScore
     {
+        public long value;
         public string formattedValue;
     }
 }
