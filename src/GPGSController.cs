@@ -110,7 +110,8 @@ public class GPGSController : SingletonComponent<GPGSController>
         {
             Debug.Log("(wrestle) Signed in!");
             // "table" marks that this device has already pushed an initial score; on the first
-            // sign-in, 0 is reported so the player has a leaderboard entry.
+            // sign-in, 0 is reported so the player has a leaderboard entry, and then the entry is
+            // read, as the player may already hold a higher score from another device.
             if (DataIO.ReadDataStr("table") == "true")
             {
                 GetUserScore();
@@ -120,6 +121,7 @@ public class GPGSController : SingletonComponent<GPGSController>
                 DataIO.AddStr("table", "true");
                 DataIO.DataSave();
                 PushScore(0);
+                GetUserScore();
             }
             UIController.Instance.Login_Status(true);
         }
