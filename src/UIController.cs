@@ -183,9 +183,7 @@ public class UIController : SingletonComponent<UIController>
             panel.SetActive(true);
         }
 
-        // This is an assignment, not a comparison: it replaces panel, and its truth value depends
-        // only on whether GameEndPanel exists.
-        if (panel = Objects.Instance.GameEndPanel)
+        if (panel == Objects.Instance.GameEndPanel)
         {
             backGameEnd = true;
         }
