@@ -125,7 +125,7 @@ public class AdsController : MonoBehaviour
 		AdRequest request;
 		if (testMod)
 		{
-			request = new AdRequest.Builder().Build();
+			request = new AdRequest.Builder().AddTestDevice(testDeviceID).Build();
 		}
 		else
 		{
