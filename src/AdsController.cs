@@ -93,7 +93,7 @@ public class AdsController : MonoBehaviour
 	/// The reward is granted whatever the result, so a skipped or failed Unity video still pays
 	/// out.
 	/// </summary>
-	private void HandleShowResult(UnityEngine.Advertisements.ShowResult obj)
+	private void HandleShowResult(UnityEngine.Advertisements.ShowResult result)
 	{
 		afterRewarded();
 	}
@@ -317,16 +317,16 @@ public class AdsController : MonoBehaviour
 			interstitialReklam.OnAdOpening -= InterstitialOnAdOpening;
 			interstitialReklam.OnAdOpening += InterstitialOnAdOpening;
 			interstitialReklam.OnAdLeavingApplication += InterstitialOnAdLeavingApp;
-			AdRequest request2;
+			AdRequest request;
 			if (testMod)
 			{
-				request2 = new AdRequest.Builder().AddTestDevice(testDeviceID).Build();
+				request = new AdRequest.Builder().AddTestDevice(testDeviceID).Build();
 			}
 			else
 			{
-				request2 = new AdRequest.Builder().Build();
+				request = new AdRequest.Builder().Build();
 			}
-			interstitialReklam.LoadAd(request2);
+			interstitialReklam.LoadAd(request);
 		}
 		yield return null;
 	}
