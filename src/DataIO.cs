@@ -56,17 +56,13 @@ public class DataIO
     /// </summary>
     public static void DataSave()
     {
-        int Value;
-        string Str;
         foreach (string key in DataInt.Keys)
         {
-            Value = DataInt[key];
-            PlayerPrefs.SetInt(key, Value);
+            PlayerPrefs.SetInt(key, DataInt[key]);
         }
         foreach (string key in DataStr.Keys)
         {
-            Str = DataStr[key];
-            PlayerPrefs.SetString(key, Str);
+            PlayerPrefs.SetString(key, DataStr[key]);
         }
         PlayerPrefs.Save();
     }
