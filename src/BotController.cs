@@ -99,17 +99,17 @@ public class BotController : SingletonComponent<BotController> {
     System.Collections.IEnumerator BotJump1()
     {
         print("botJump1");
-        float rnd = Random.Range(0f, 0.6f);
+        float delay = Random.Range(0f, 0.6f);
         // One cycle lasts 0 to 5.1 seconds: up to 0.6 before pressing, 3 held, 1.5 paused.
-        yield return new WaitForSeconds(rnd);
+        yield return new WaitForSeconds(delay);
         Jump();
         
-        rnd = Random.Range(0f, 3f);
-        yield return new WaitForSeconds(rnd);
+        delay = Random.Range(0f, 3f);
+        yield return new WaitForSeconds(delay);
         Sit();
 
-        rnd = Random.Range(0f, 1.5f);
-        yield return new WaitForSeconds(rnd);
+        delay = Random.Range(0f, 1.5f);
+        yield return new WaitForSeconds(delay);
 
         // The new enumerator is stored so StopBot can stop whichever cycle is current.
         jump1 = BotJump1();
