@@ -108,8 +108,7 @@ public class Objects : SingletonComponent<Objects>
     public GameObject BlackStarEffect;
 
     /// <summary>
-    /// Standard maps and ice maps are kept apart, presumably so the IceLevel option can choose
-    /// between them.
+    /// Standard maps and ice maps are kept apart, so the IceLevel option can choose between them.
     /// </summary>
     public GameObject[] Maps;
     public GameObject[] IceMaps;
